@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Test : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Refreshes the ambient lighting and reflections once, when the object starts.
+        DynamicGI.UpdateEnvironment();
+    }
+}
