@@ -2,6 +2,7 @@ using Taltalor.Kubikos;
 using UnityEngine;
 using Xunit;
 using static Play;
+using Random = UnityEngine.Random;
 
 public class GameTests
 {
@@ -209,7 +210,7 @@ public class GameTests
     }
 
     [Fact]
-    public void The_rare_monster_never_attacks_from_lane_1()
+    public void The_rare_monster_never_attacks_from_lane_1_and_its_balls_reach_two_lanes()
     {
         Encounter(9);
         var ai = Get<MonAI_RandomEletricBall>("MonsterR(Clone)");
@@ -219,6 +220,16 @@ public class GameTests
             Engine.Run(0);
             Assert.Null(GameObject.Find("EletricBall_EnAT(Clone)"));
         }
+
+        ai.enabled = false;
+        Engine.Run(1);
+        ai.position = 2;
+        ai.transform.position = At("En_Pos[2]");
+        Key("right");
+        ai.Invoke("Bomba", 0);
+        Engine.Run(3.2f);
+        Assert.Equal(100, Player.Vida);
+        Assert.Equal(4, At("EletricHit(Clone)").z, 0.01f);
     }
 
     [Fact]
@@ -314,6 +325,7 @@ public class GameTests
     [Fact]
     public void Effects_move_and_turn()
     {
+        Random.InitState(1);
         var spin = new GameObject("Spin").AddComponent<CFX_AutoRotate>();
         spin.rotation = new Vector3(0, 90, 0);
         var dir = new GameObject("Dir").AddComponent<CFX_Demo_RandomDir>();
@@ -322,6 +334,7 @@ public class GameTests
         fall.gravity = true;
         fall.speed = 0;
         var fly = new GameObject("Fly").AddComponent<CFX_Demo_Translate>();
+        fly.axis = Vector3.up;
         var orbit = new GameObject("Orbit").AddComponent<CFX_Demo_RotateCamera>();
         orbit.rotationCenter = new GameObject("Center").transform;
         orbit.speed = 90;
@@ -333,7 +346,7 @@ public class GameTests
         Assert.Equal(new[] { 0f, 0 }, new[] { drift.transform.position.x, drift.transform.position.y }, new Near());
         Assert.InRange(drift.transform.position.z, 0.01f, 30);
         Assert.Equal(-9.81f, fall.transform.position.y, 1);
-        Assert.Equal(new[] { 0f, 0, 30 }, Axes(fly.transform.position), new Near(0.1f));
+        Assert.Equal(Axes(fly.transform.rotation * new Vector3(0, 30, 0)), Axes(fly.transform.position), new Near(0.1f));
         Assert.Equal(new[] { 0f, 0, -10 }, Axes(orbit.transform.position), new Near());
 
         CFX_Demo_RotateCamera.rotating = false;
