@@ -70,19 +70,19 @@ public static class Floresta
         var dash = Effect("DashParticle", 1);
         dash.GetComponent<ParticleSystem>().loop = true;
         dash.AddComponent<CFX_AutoStopLoopedEffect>();
-        var boll = Prefab("EletricBoll", null);
+        var boll = Prefab("EletricBoll");
         boll.AddComponent<ParticleSystem>().loop = true;
         boll.AddComponent<CFX_AutoRotate>().rotation = new Vector3(0, 0, 360);
 
-        var bomba = Prefab("Bombinha_AT", null);
+        var bomba = Prefab("Bombinha_AT");
         bomba.AddComponent<Collider>();
         bomba.AddComponent<Movimento_Arco>();
         bomba.AddComponent<Efeito_Bomba>().Explosao = explosao;
-        var bombaEn = Prefab("BombinhaEn_AT", null);
+        var bombaEn = Prefab("BombinhaEn_AT");
         bombaEn.AddComponent<Collider>();
         bombaEn.AddComponent<MovimentoEmArco_Inimigo>();
         bombaEn.AddComponent<Efeito_Bomba>().Explosao = explosao;
-        var ball = Prefab("EletricBall_EnAT", null);
+        var ball = Prefab("EletricBall_EnAT");
         ball.AddComponent<Collider>();
         ball.AddComponent<MovimentoDoisV_Inimigo>();
         var eletric = ball.AddComponent<Efeito_ElectricBall>();
@@ -145,16 +145,16 @@ public static class Floresta
         return g;
     }
 
-    static GameObject Prefab(string name, string tag)
+    static GameObject Prefab(string name, string tag = "Untagged")
     {
-        var g = new GameObject(name) { tag = tag ?? "Untagged" };
+        var g = Make(name, 0, 0, 0, null, tag);
         Engine.MakePrefab(g);
         return g;
     }
 
     static GameObject Effect(string name, float duration)
     {
-        var g = Prefab(name, null);
+        var g = Prefab(name);
         g.AddComponent<ParticleSystem>().duration = duration;
         g.AddComponent<CFX_AutoDestructShuriken>();
         return g;

@@ -14,7 +14,7 @@ public class GameTests
         var walk = Get<PlayerController>("Player");
         Key("w", 0.4f);
         Key("d", 0.4f);
-        Assert.Equal(new[] { -3.01f, 0, 1.01f }, new[] { At("Player").x, At("Player").y, At("Player").z }, new Near());
+        Assert.Equal(new[] { -3.01f, 0, 1.01f }, Axes(At("Player")), new Near());
 
         walk.AlfaPlane.SetActive(true);
         Key("w", 0.4f);
