@@ -34,7 +34,7 @@ public class PlayerController : MonoBehaviour
             MoveDireção = new Vector3(-Input.GetAxis("Vertical") * Speed, 0, Input.GetAxis("Horizontal") * Speed);
             // Gravity is added fresh each frame instead of building up, so falling stays at a
             // constant rate with no acceleration.
-            MoveDireção.y += Physics.gravity.y * Gravidade * Time.deltaTime;
+            MoveDireção.y += Physics.gravity.y * Gravidade;
             controler.Move(MoveDireção * Time.deltaTime);
         }                                
     }

@@ -40,11 +40,11 @@ namespace UnityEngine
 
     public class CharacterController : Collider
     {
-        /// <summary>Moves by motion and keeps the object on flat ground at y = 0.</summary>
+        /// <summary>Moves by motion and stops the object on flat ground at y = 0.</summary>
         public void Move(Vector3 motion)
         {
             var p = transform.position + motion;
-            p.y = 0;
+            if (p.y < 0) p.y = 0;
             transform.position = p;
         }
     }
