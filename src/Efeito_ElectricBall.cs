@@ -13,7 +13,7 @@ public class Efeito_ElectricBall : MonoBehaviour
         StartCoroutine(MovingEletric());
 
         // Parented so the visual ball moves with this object and is destroyed with it.
-        var obj = Instantiate (EletricBoll, transform.position, transform.rotation) as GameObject;
+        var obj = Instantiate (EletricBoll, transform.position, transform.rotation);
         obj.transform.parent = this.gameObject.transform;
     }  
 
