@@ -50,7 +50,7 @@ public class MovimentoEmArco_Inimigo: MonoBehaviour
     IEnumerator SimulateProjectile1()
     {
         // Move projectile to the position of throwing object + add some offSet if needed.
-        transform.position = Bombinha.position + new Vector3(0, 0, 0);
+        transform.position = Bombinha.position + Vector3.zero;
 
         // Calculate distance to target
         float target_Distance = Vector3.Distance(transform.position, Target3.transform.position);
@@ -82,7 +82,7 @@ public class MovimentoEmArco_Inimigo: MonoBehaviour
     IEnumerator SimulateProjectile2()
     {
         // Move projectile to the position of throwing object + add some offSet if needed.
-        transform.position = Bombinha.position + new Vector3(0, 0, 0);
+        transform.position = Bombinha.position + Vector3.zero;
 
         // Calculate distance to target
         float target_Distance = Vector3.Distance(transform.position, Target2.transform.position);
@@ -110,7 +110,7 @@ public class MovimentoEmArco_Inimigo: MonoBehaviour
     IEnumerator SimulateProjectile3()
     {
         // Move projectile to the position of throwing object + add some offSet if needed.
-        transform.position = Bombinha.position + new Vector3(0, 0, 0);
+        transform.position = Bombinha.position + Vector3.zero;
 
         // Calculate distance to target
         float target_Distance = Vector3.Distance(transform.position, Target1.transform.position);

@@ -53,7 +53,7 @@ public class Movimento_Arco : MonoBehaviour
     IEnumerator SimulateProjectile1()
     {
         // Move projectile to the position of throwing object + add some offset if needed.
-        transform.position = Bombinha.position + new Vector3(0, 0, 0);
+        transform.position = Bombinha.position + Vector3.zero;
             
         // Calculate distance to target
         float target_Distance = Vector3.Distance(transform.position, Target3.transform.position);
@@ -90,7 +90,7 @@ public class Movimento_Arco : MonoBehaviour
     IEnumerator SimulateProjectile2()
     {
         // Move projectile to the position of throwing object + add some offset if needed.
-        transform.position = Bombinha.position + new Vector3(0, 0, 0);
+        transform.position = Bombinha.position + Vector3.zero;
             
         // Calculate distance to target
         float target_Distance = Vector3.Distance(transform.position, Target2.transform.position);
@@ -121,7 +121,7 @@ public class Movimento_Arco : MonoBehaviour
     IEnumerator SimulateProjectile3()
     {
         // Move projectile to the position of throwing object + add some offset if needed.
-        transform.position = Bombinha.position + new Vector3(0, 0, 0);
+        transform.position = Bombinha.position + Vector3.zero;
             
         // Calculate distance to target
         float target_Distance = Vector3.Distance(transform.position, Target1.transform.position);
